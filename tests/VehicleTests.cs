@@ -35,8 +35,8 @@ public class VehicleTests
     public void Parsuj_TellsApartCommandsThatShareAPrefix()
     {
         var parser = new GameObject("parser").AddComponent<AEE_Parser>();
-        parser.Laduj_program_txt("ABC\r\nAB\r\nB\r\n");
-        Assert.Equal(new[] { 0, 1, 2, -2 }, Run(parser, "ABC AB B"));
+        parser.Laduj_program_txt("ABC\r\nAB\r\nBA\r\nAC\r\n");
+        Assert.Equal(new[] { 0, 1, 2, 3, -1, -2 }, Run(parser, "ABC AB BA AC BC"));
     }
 
     [Fact]
