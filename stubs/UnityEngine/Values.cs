@@ -27,7 +27,6 @@ namespace UnityEngine
     public struct Vector3Int
     {
         public int x, y, z;
-        public Vector3Int(int x, int y, int z) { this.x = x; this.y = y; this.z = z; }
     }
 
     public struct Quaternion
@@ -63,8 +62,6 @@ namespace UnityEngine
             }
             return Axis(y, 0, 1, 0) * Axis(x, 1, 0, 0) * Axis(z, 0, 0, 1);
         }
-
-        public static Quaternion Euler(Vector3 euler) => Euler(euler.x, euler.y, euler.z);
 
         /// <summary>Each angle in [0, 360).</summary>
         public Vector3 eulerAngles
