@@ -181,7 +181,7 @@ foreach (Transform t in plate) Print("    " + Plate(t));
 
 Print("\n== Explosion demo");
 Print("light intensity:" + intensities);
-Print($"render queue of the explosion's material: {blast.GetComponent<Renderer>().sharedMaterial.renderQueue}");
+Print($"render queue of the explosion's material after the reactivations: {blast.GetComponent<Renderer>().sharedMaterial.renderQueue}");
 Vector3 forward = blast.transform.rotation * new Vector3(0, 0, 1);
 Vector3 toCamera = cameraObject.transform.position - blast.transform.position;
 float facing = (forward.x * toCamera.x + forward.y * toCamera.y + forward.z * toCamera.z)
