@@ -128,8 +128,7 @@ namespace UnityEngine
 
     public class Component : Object
     {
-        [NonSerialized] internal GameObject gameObjectValue;
-        public GameObject gameObject { get => gameObjectValue; internal set => gameObjectValue = value; }
+        [field: NonSerialized] public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
 
