@@ -133,14 +133,15 @@ string Vehicle(Transform target)
         + string.Join(" ", v.losowe_kolory[0].powierzchnie.Select(p => p.GetComponent<Renderer>().material.color))
         + $"\n    glass: {v.material[0].element[0].GetComponent<Renderer>().sharedMaterial.name}\n    parts left: {parts}";
 }
+// A glyph's cell in its texture strip, read back from its texture offset.
+float Cell(Transform glyph, float step) => System.MathF.Round(glyph.GetComponent<Renderer>().material.GetTextureOffset("_MainTex").x / step);
 string Plate(Transform t)
 {
-    float Offset(int i) => t.GetChild(i).GetComponent<Renderer>().material.GetTextureOffset("_MainTex").x;
     string text = "";
     for (int i = 0; i < 3; i++)
-        if (t.GetChild(i).gameObject.activeSelf) text += (char)('A' + System.MathF.Round(Offset(i) / plates.fd_litera));
+        if (t.GetChild(i).gameObject.activeSelf) text += (char)('A' + Cell(t.GetChild(i), plates.fd_litera));
     text += " ";
-    for (int i = 3; i < 8; i++) text += System.MathF.Round(Offset(i) / plates.fd_cyfra);
+    for (int i = 3; i < 8; i++) text += Cell(t.GetChild(i), plates.fd_cyfra);
     return $"{t.name}: {text}";
 }
 
@@ -200,7 +201,7 @@ foreach (var row in rows)
     foreach (Transform l in row)
     {
         int column = (int)System.MathF.Round((0.7f - l.localPosition.x) / 0.1f);
-        line[column] = (char)('A' + System.MathF.Round(l.GetComponent<Renderer>().material.GetTextureOffset("_MainTex").x / 0.03125f));
+        line[column] = (char)('A' + Cell(l, 0.03125f));
     }
     Print($"    |{new string(line)}|");
 }
