@@ -62,11 +62,13 @@ public class AEE_Parser : MonoBehaviour
                     {
                         // The search starts at the last matched entry because sorting keeps
                         // entries that share a prefix next to each other.
-                        for ( i = id ; i < maks ; i ++ )
+                        // A character that no entry has here ends the word as unknown, unless it
+                        // is the matched entry's last character.
+                        for ( i = id ; i <= maks ; i ++ )
                         {
-                            if ( ip >= ( tab [ i ].Length - 1 ) )
+                            if ( i >= maks || ip >= ( tab [ i ].Length - 1 ) )
                             {
-                                if ( i >= maks )
+                                if ( i >= maks && ( maks == 0 || tab [ id ] [ ip ] != s [ p ] ) )
                                 {
                                     p++;
                                     return -1;
@@ -84,8 +86,8 @@ public class AEE_Parser : MonoBehaviour
                     if ( p >= s.Length ) ok = false;
                 }
             }
-            // The last character of each entry is never compared, so a match needs all but that
-            // one character, e.g. "GO\r" matches "GO".
+            // A match needs all but the entry's last character, which the word may leave out,
+            // e.g. "GO\r" matches "GO".
             if ( ip > 0 && ip == ( tab [ id ].Length - 1 ) ) return indeksy [ id ];   
         }           
         return -1;
@@ -359,6 +361,7 @@ public class AEE_Parser : MonoBehaviour
         if ( a == '-' )
         {
             znak = -1;
+            if ( p >= s.Length ) return 0;
             a = s [ p ];
             p ++ ;
         }

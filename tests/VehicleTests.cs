@@ -27,8 +27,8 @@ public class VehicleTests
         string file = Path.GetTempFileName();
         File.WriteAllText(file, "JEDZ\r\nSTOP\r\nSKRET\r\n");
         parser.Laduj_program(file);
-        // The newline after a comment reads as an unknown word.
-        Assert.Equal(new[] { 1, -4, -3, -1, 0, -1, 2, -2 }, Run(parser, "STOP 12\n// uwaga\nJEDZ XYZ SKRET"));
+        // The newline after a comment reads as an unknown word; an unknown character ends the word.
+        Assert.Equal(new[] { 1, -4, -3, -1, 0, -1, -1, -1, 2, -2 }, Run(parser, "STOP 12\n// uwaga\nJEDZ XYZ SKRET"));
     }
 
     [Fact]
@@ -36,7 +36,7 @@ public class VehicleTests
     {
         var parser = new GameObject("parser").AddComponent<AEE_Parser>();
         parser.Laduj_program_txt("ABC\r\nAB\r\nBA\r\nAC\r\n");
-        Assert.Equal(new[] { 0, 1, 2, 3, -1, -2 }, Run(parser, "ABC AB BA AC BC"));
+        Assert.Equal(new[] { 0, 1, 2, 3, -1, -1, -1, -1, -2 }, Run(parser, "ABC AB BA AC BC AXB ABX"));
     }
 
     [Fact]
@@ -49,6 +49,8 @@ public class VehicleTests
         Assert.Equal(-0.5f, parser.Liczbaf("-0.5", ref p), 6);
         p = 0;
         Assert.Equal(7.5, parser.Liczbad("7,5", ref p), 6);
+        p = 0;
+        Assert.Equal(0, parser.Liczbad("-", ref p));
         p = 0;
         Assert.Equal(-42, parser.Liczbai("x -42;", ref p));
         p = 0;
