@@ -261,9 +261,9 @@ public class _Kopmuter_pokladowy : MonoBehaviour
                     if(rozgrzewka > 1f){
                         rozgrzewka = 0f;
                         pomocnicza1 += 1;
-                        // A key sound plays on every step, including the steps that only move the
-                        // cursor.
-                        transform.GetComponent<AudioSource>().Play();
+                        // A key sound plays on every step up to the last character, including the
+                        // steps that only move the cursor.
+                        if(pomocnicza1 <= 82) transform.GetComponent<AudioSource>().Play();
 
                         if(pomocnicza1 == 1){
                             // The column is set here rather than relying on the reset done on
@@ -606,9 +606,9 @@ public class _Kopmuter_pokladowy : MonoBehaviour
     /// Switches off. The screens freeze because Update only advances them while wlaczony is true.
     /// </summary>
     public void wylacz(){
-        // On screens 1 and 2 this value is the step timer, not the open fraction. Clamping it to 1
-        // keeps the shrink within the 0 to 1 scale range.
-        if(rozgrzewka > 1f){
+        // On screens 1 and 2 this value is the step timer, not the open fraction. Setting it to 1
+        // makes the shrink start from fully open.
+        if(wlaczony && ekran != 0){
             rozgrzewka = 1f;
         }
         wlaczony = false;

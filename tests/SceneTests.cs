@@ -122,13 +122,25 @@ public class SceneTests
             .Select(l => (char)('A' + System.MathF.Round(Glyph(l) / 0.03125f))).ToArray());
         Assert.Equal("NIECHCEMALE", firstRow);
         Assert.Equal(62, letters.childCount);
-
-        Assert.True(boot.isPlaying && test.isPlaying);
-        computer.wylacz();
+        // The key sound ends with the last letter.
+        Player.Play(2, 0.02f);
         Assert.False(boot.isPlaying);
+
+        Assert.True(test.isPlaying);
+        computer.wylacz();
         Assert.False(test.isPlaying);
+        // The shrink starts from fully open.
+        Player.Frame(0.02f);
+        Assert.Equal(1, panel.transform.localScale.x);
+        Assert.True(panel.transform.localScale.y > 0.9f);
         Player.Play(1, 0.02f);
         Assert.Equal(new Vector3(0, 0.01f, 1), panel.transform.localScale);
+
+        computer.wlacz();
+        Player.Play(0.6f, 0.02f);
+        Assert.True(boot.isPlaying);
+        computer.wylacz();
+        Assert.False(boot.isPlaying);
     }
 
     static float Angle(float a, float b) => System.Math.Abs((a - b + 540) % 360 - 180);
