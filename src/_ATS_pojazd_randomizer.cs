@@ -97,6 +97,7 @@ public class _ATS_pojazd_randomizer : MonoBehaviour
         this.gameObject.SetActive(false);
         _docelowy.GetChild(0).localPosition = new Vector3(0, 0, 0);
         _docelowy.GetChild(0).localRotation = new Quaternion(0, 0, 0, 1);
+        _docelowy.GetChild(0).localScale = new Vector3(1, 1, 1);
     }
     void Restore_from_text(string s)
     {
