@@ -27,7 +27,7 @@ public class VehicleTests
         string file = Path.GetTempFileName();
         File.WriteAllText(file, "JEDZ\r\nSTOP\r\nSKRET\r\n");
         parser.Laduj_program(file);
-        // The newline after a comment reads as an unknown word; an unknown character ends the word.
+        // The newline after a comment reads as an unknown word; in XYZ each character reads -1.
         Assert.Equal(new[] { 1, -4, -3, -1, 0, -1, -1, -1, 2, -2 }, Run(parser, "STOP 12\n// uwaga\nJEDZ XYZ SKRET"));
     }
 
