@@ -22,15 +22,15 @@ public class _Kopmuter_pokladowy : MonoBehaviour
     /// <summary>
     /// Step counter of the current screen. Each step fires once when the rozgrzewka timer passes 1.
     /// </summary>
-    private int pomocnicza1 = 0;
+    private int krok = 0;
     /// <summary>
     /// Column index on screen 2. A letter's x is 0.7 - 0.1 * column.
     /// </summary>
-    private int pomocnicza2 = 0;
+    private int kolumna = 0;
     /// <summary>
     /// Row index on screen 2. A letter's y is 0.1 * row, so -2 gives y = -0.2.
     /// </summary>
-    private int pomocnicza3 = 0;
+    private int wiersz = 0;
     private float dystans_do_celu = 0f;
     private float dystans_do_celu1 = 0f;
     public bool startuj = false;
@@ -96,7 +96,7 @@ public class _Kopmuter_pokladowy : MonoBehaviour
     /// </summary>
     void ekran_self_test(){
         ekran = 1;
-        pomocnicza1 = 0;
+        krok = 0;
         rozgrzewka = 0f;
         wyczysc_ekran();
         napisz("SELF TEST", new Vector3(-0.5f, 0.5f, 0f), 0.15f, false);
@@ -148,109 +148,109 @@ public class _Kopmuter_pokladowy : MonoBehaviour
                         // Resetting to 0 instead of subtracting 1 drops the overshoot, so steps
                         // drift slightly longer on slow frames.
                         rozgrzewka = 0f;
-                        pomocnicza1 += 1;
+                        krok += 1;
 
-                        if(pomocnicza1 == 1){
+                        if(krok == 1){
                             napisz("ROM", new Vector3(0.5f, 0.1f, 0f), 0.1f, false);
                             napisz("RAM", new Vector3(0.5f, -0.2f, 0f), 0.1f, false);
                         }
-                        if(pomocnicza1 == 2){
+                        if(krok == 2){
                             // The two bars are offset by 0.05, half a letter width. They overlap
                             // and read as one continuous strip.
                             napisz("[[[[[[[", new Vector3(0.1f, -0.05f, 0f), 0.1f, true);
                             napisz("[[[[[[[", new Vector3(0.05f, -0.05f, 0f), 0.1f, true);
                         }
-                        if(pomocnicza1 == 3){
+                        if(krok == 3){
                             napisz("[[[[[[[", new Vector3(-0.7f, -0.05f, 0f), 0.1f, true);
                             napisz("[[[[[[[", new Vector3(-0.75f, -0.05f, 0f), 0.1f, true);
                         }
-                        if(pomocnicza1 == 4){
+                        if(krok == 4){
                             // Steps 4 to 27 add one mark each, at 0.2 spacing and four rows at y
                             // -0.35, -0.55 and -0.75. A sound plays at steps 7, 14 and 21.
                             napisz("[", new Vector3(0.7f, -0.35f, 0f), 0.1f, true);
                         }
-                        if(pomocnicza1 == 5){
+                        if(krok == 5){
                             napisz("[", new Vector3(0.5f, -0.35f, 0f), 0.1f, true);
                         }
-                        if(pomocnicza1 == 6){
+                        if(krok == 6){
                             napisz("[", new Vector3(0.3f, -0.35f, 0f), 0.1f, true);
                         }
-                        if(pomocnicza1 == 7){
+                        if(krok == 7){
                             napisz("[", new Vector3(0.1f, -0.35f, 0f), 0.1f, true);
                             transform.GetChild(0).GetComponent<AudioSource>().Play();
                         }
-                        if(pomocnicza1 == 8){
+                        if(krok == 8){
                             napisz("[", new Vector3(-0.1f, -0.35f, 0f), 0.1f, true);
                         }
-                        if(pomocnicza1 == 9){
+                        if(krok == 9){
                             napisz("[", new Vector3(-0.3f, -0.35f, 0f), 0.1f, true);
                         }
-                        if(pomocnicza1 == 10){
+                        if(krok == 10){
                             napisz("[", new Vector3(-0.5f, -0.35f, 0f), 0.1f, true);
                         }
-                        if(pomocnicza1 == 11){
+                        if(krok == 11){
                             napisz("[", new Vector3(-0.7f, -0.35f, 0f), 0.1f, true);
                         }
-                        if(pomocnicza1 == 12){
+                        if(krok == 12){
                             napisz("[", new Vector3(0.7f, -0.55f, 0f), 0.1f, true);
                         }
-                        if(pomocnicza1 == 13){
+                        if(krok == 13){
                             napisz("[", new Vector3(0.5f, -0.55f, 0f), 0.1f, true);
                         }
-                        if(pomocnicza1 == 14){
+                        if(krok == 14){
                             napisz("[", new Vector3(0.3f, -0.55f, 0f), 0.1f, true);
                             transform.GetChild(0).GetComponent<AudioSource>().Play();
                         }
-                        if(pomocnicza1 == 15){
+                        if(krok == 15){
                             napisz("[", new Vector3(0.1f, -0.55f, 0f), 0.1f, true);
                         }
-                        if(pomocnicza1 == 16){
+                        if(krok == 16){
                             napisz("[", new Vector3(-0.1f, -0.55f, 0f), 0.1f, true);
                         }
-                        if(pomocnicza1 == 17){
+                        if(krok == 17){
                             napisz("[", new Vector3(-0.3f, -0.55f, 0f), 0.1f, true);
                         }
-                        if(pomocnicza1 == 18){
+                        if(krok == 18){
                             napisz("[", new Vector3(-0.5f, -0.55f, 0f), 0.1f, true);
                         }
-                        if(pomocnicza1 == 19){
+                        if(krok == 19){
                             napisz("[", new Vector3(-0.7f, -0.55f, 0f), 0.1f, true);
                         }
-                        if(pomocnicza1 == 20){
+                        if(krok == 20){
                             napisz("[", new Vector3(0.7f, -0.75f, 0f), 0.1f, true);
                         }
-                        if(pomocnicza1 == 21){
+                        if(krok == 21){
                             napisz("[", new Vector3(0.5f, -0.75f, 0f), 0.1f, true);
                             transform.GetChild(0).GetComponent<AudioSource>().Play();
                         }
-                        if(pomocnicza1 == 22){
+                        if(krok == 22){
                             napisz("[", new Vector3(0.3f, -0.75f, 0f), 0.1f, true);
                         }
-                        if(pomocnicza1 == 23){
+                        if(krok == 23){
                             napisz("[", new Vector3(0.1f, -0.75f, 0f), 0.1f, true);
                         }
-                        if(pomocnicza1 == 24){
+                        if(krok == 24){
                             napisz("[", new Vector3(-0.1f, -0.75f, 0f), 0.1f, true);
                         }
-                        if(pomocnicza1 == 25){
+                        if(krok == 25){
                             napisz("[", new Vector3(-0.3f, -0.75f, 0f), 0.1f, true);
                         }
-                        if(pomocnicza1 == 26){
+                        if(krok == 26){
                             napisz("[", new Vector3(-0.5f, -0.75f, 0f), 0.1f, true);
                         }
-                        if(pomocnicza1 == 27){
+                        if(krok == 27){
                             napisz("[", new Vector3(-0.7f, -0.75f, 0f), 0.1f, true);
                         }
                         // Step 28 draws nothing, which leaves a one-step pause before the screen
                         // clears.
-                        if(pomocnicza1 == 29){
+                        if(krok == 29){
                             // Enters screen 2. All three counters are reset so typing starts at
                             // column 0, row 0.
                             ekran = 2;//przejście do ekranu 2
                             wyczysc_ekran();
-                            pomocnicza1 = 0;
-                            pomocnicza2 = 0;
-                            pomocnicza3 = 0;
+                            krok = 0;
+                            kolumna = 0;
+                            wiersz = 0;
                         }
                     }
                     break;
@@ -260,309 +260,309 @@ public class _Kopmuter_pokladowy : MonoBehaviour
                     rozgrzewka += 10.0f * Time.deltaTime;
                     if(rozgrzewka > 1f){
                         rozgrzewka = 0f;
-                        pomocnicza1 += 1;
+                        krok += 1;
                         // A key sound plays on every step up to the last character, including the
                         // steps that only move the cursor.
-                        if(pomocnicza1 <= 82) transform.GetComponent<AudioSource>().Play();
+                        if(krok <= 82) transform.GetComponent<AudioSource>().Play();
 
-                        if(pomocnicza1 == 1){
+                        if(krok == 1){
                             // The column is set here rather than relying on the reset done on
                             // entry.
-                            pomocnicza2 = 0;
-                            napisz("N", new Vector3(0.7f, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                            kolumna = 0;
+                            napisz("N", new Vector3(0.7f, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 2){
-                            napisz("I", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 2){
+                            napisz("I", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 3){
-                            napisz("E", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 3){
+                            napisz("E", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 4){
-                            napisz("C", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 4){
+                            napisz("C", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 5){
-                            napisz("H", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 5){
+                            napisz("H", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 6){
-                            napisz("C", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 6){
+                            napisz("C", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 7){
-                            napisz("E", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 7){
+                            napisz("E", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 8){
-                            napisz("M", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 8){
+                            napisz("M", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 9){
+                        if(krok == 9){
                             // Advances the column without drawing, which leaves a blank space
                             // between words.
-                            pomocnicza2 += 1;
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 10){
-                            napisz("A", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 10){
+                            napisz("A", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 11){
-                            napisz("L", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 11){
+                            napisz("L", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 12){
-                            napisz("E", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 12){
+                            napisz("E", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 13){
+                        if(krok == 13){
                             // Moves to the start of the next row. These row-change steps draw
                             // nothing and take one step.
-                            pomocnicza2 = 0;
-                            pomocnicza3 = -1;
+                            kolumna = 0;
+                            wiersz = -1;
                         }
-                        if(pomocnicza1 == 14){
-                            napisz("M", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 14){
+                            napisz("M", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 15){
-                            napisz("U", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 15){
+                            napisz("U", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 16){
-                            napisz("S", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 16){
+                            napisz("S", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 17){
-                            napisz("Z", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 17){
+                            napisz("Z", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 18){
-                            napisz("E", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 18){
+                            napisz("E", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 19){
-                            napisz("M", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 19){
+                            napisz("M", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 20){
-                            pomocnicza2 += 1;
+                        if(krok == 20){
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 21){
-                            napisz("Z", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 21){
+                            napisz("Z", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 22){
-                            napisz("L", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 22){
+                            napisz("L", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 23){
-                            napisz("E", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 23){
+                            napisz("E", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 24){
-                            napisz("C", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 24){
+                            napisz("C", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 25){
-                            napisz("I", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 25){
+                            napisz("I", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 26){
-                            napisz("C", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 26){
+                            napisz("C", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 27){
-                            pomocnicza2 = 0;
-                            pomocnicza3 = -2;
+                        if(krok == 27){
+                            kolumna = 0;
+                            wiersz = -2;
                         }
-                        if(pomocnicza1 == 28){
-                            napisz("P", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 28){
+                            napisz("P", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 29){
-                            napisz("A", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 29){
+                            napisz("A", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 30){
-                            napisz("N", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 30){
+                            napisz("N", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 31){
-                            napisz("U", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 31){
+                            napisz("U", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 32){
-                            pomocnicza2 += 1;
+                        if(krok == 32){
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 33){
-                            napisz("M", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 33){
+                            napisz("M", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 34){
-                            napisz("I", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 34){
+                            napisz("I", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 35){
-                            napisz("S", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 35){
+                            napisz("S", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 36){
-                            napisz("J", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 36){
+                            napisz("J", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 37){
-                            napisz("E", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 37){
+                            napisz("E", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 38){
-                            pomocnicza2 = 0;
+                        if(krok == 38){
+                            kolumna = 0;
                             // Row -3 is skipped, so an empty line sits between the text above and
                             // this row.
-                            pomocnicza3 = -4;
+                            wiersz = -4;
                         }
-                        if(pomocnicza1 == 39){
-                            napisz("K", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 39){
+                            napisz("K", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 40){
-                            napisz("O", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 40){
+                            napisz("O", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 41){
-                            napisz("D", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 41){
+                            napisz("D", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 42){
+                        if(krok == 42){
                             // Starts at column 4 instead of 0, so this row is indented by 0.4.
-                            pomocnicza2 = 4;
-                            pomocnicza3 = -5;
+                            kolumna = 4;
+                            wiersz = -5;
                         }
-                        if(pomocnicza1 == 43){
-                            napisz("U", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 43){
+                            napisz("U", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 44){
-                            napisz("C", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 44){
+                            napisz("C", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 45){
-                            napisz("Q", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 45){
+                            napisz("Q", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 46){
-                            napisz("V", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 46){
+                            napisz("V", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 47){
-                            napisz("A", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 47){
+                            napisz("A", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 48){
-                            pomocnicza2 = 0;
+                        if(krok == 48){
+                            kolumna = 0;
                             // Steps 49 to 58 draw nothing, which gives a pause of about 1 s before
                             // the last rows are typed.
-                            pomocnicza3 = -6;
+                            wiersz = -6;
                         }
 
-                        if(pomocnicza1 == 59){
-                            napisz("T", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 59){
+                            napisz("T", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 60){
-                            napisz("A", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 60){
+                            napisz("A", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 61){
-                            napisz("J", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 61){
+                            napisz("J", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 62){
-                            napisz("E", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 62){
+                            napisz("E", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 63){
-                            napisz("S", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 63){
+                            napisz("S", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 64){
-                            napisz("T", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 64){
+                            napisz("T", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 65){
-                            pomocnicza2 += 1;
+                        if(krok == 65){
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 66){
-                            napisz("P", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 66){
+                            napisz("P", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 67){
-                            napisz("A", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 67){
+                            napisz("A", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 68){
-                            napisz("N", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 68){
+                            napisz("N", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 69){
-                            napisz("I", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 69){
+                            napisz("I", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 70){
-                            napisz("E", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 70){
+                            napisz("E", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 71){
-                            pomocnicza2 = 0;
-                            pomocnicza3 = -7;
+                        if(krok == 71){
+                            kolumna = 0;
+                            wiersz = -7;
                         }
-                        if(pomocnicza1 == 72){
-                            napisz("P", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 72){
+                            napisz("P", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 73){
-                            napisz("R", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 73){
+                            napisz("R", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 74){
-                            napisz("E", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 74){
+                            napisz("E", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 75){
-                            napisz("Z", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 75){
+                            napisz("Z", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 76){
-                            napisz("Y", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 76){
+                            napisz("Y", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 77){
-                            napisz("D", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 77){
+                            napisz("D", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 78){
-                            napisz("E", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 78){
+                            napisz("E", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 79){
-                            napisz("N", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 79){
+                            napisz("N", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 80){
-                            napisz("C", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 80){
+                            napisz("C", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 81){
-                            napisz("I", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                        if(krok == 81){
+                            napisz("I", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
-                        if(pomocnicza1 == 82){
+                        if(krok == 82){
                             // This is the last character. The step counter keeps growing after it,
                             // but no branch draws anything more.
-                            napisz("E", new Vector3(0.7f-0.1f*pomocnicza2, 0.1f*pomocnicza3, 0f), 0.1f, false);
-                            pomocnicza2 += 1;
+                            napisz("E", new Vector3(0.7f-0.1f*kolumna, 0.1f*wiersz, 0f), 0.1f, false);
+                            kolumna += 1;
                         }
 
                     }
