@@ -58,7 +58,7 @@ public class _ATS_pojazd_randomizer : MonoBehaviour
         Reduce(g.transform);
         // Assumes the target was empty, making the new copy its first child.
         _docelowy.GetChild(0).localPosition = new Vector3(0, 0, 0);
-        _docelowy.GetChild(0).localRotation = new Quaternion(0, 0, 0, 1);
+        _docelowy.GetChild(0).localRotation = Quaternion.identity;
         _docelowy.GetChild(0).localScale = new Vector3(1, 1, 1);
     }
     /// <summary>
@@ -96,7 +96,7 @@ public class _ATS_pojazd_randomizer : MonoBehaviour
         Reduce(g.transform);
         this.gameObject.SetActive(false);
         _docelowy.GetChild(0).localPosition = new Vector3(0, 0, 0);
-        _docelowy.GetChild(0).localRotation = new Quaternion(0, 0, 0, 1);
+        _docelowy.GetChild(0).localRotation = Quaternion.identity;
         _docelowy.GetChild(0).localScale = new Vector3(1, 1, 1);
     }
     void Restore_from_text(string s)

@@ -188,12 +188,12 @@ public class _GeneratorTablicRejestracyjnych : MonoBehaviour {
 	public void wymien_tablice(Transform t)
 	{
 
-		// Subtracting 65 ('A') turns a letter into its cell index, so only uppercase A to Z map
+		// Subtracting 'A' turns a letter into its cell index, so only uppercase A to Z map
 		// into the strip. v is reused and only x is set, so y stays 0.
-		v.x = (fd_litera * (wojewodztwo[poprzednia.wojewodztwo].litera[0] - 65));
+		v.x = (fd_litera * (wojewodztwo[poprzednia.wojewodztwo].litera[0] - 'A'));
 		t.GetChild(0).GetComponent<MeshRenderer>().material.SetTextureOffset ("_MainTex", v);
 
-		v.x = (fd_litera * (wojewodztwo[poprzednia.wojewodztwo].nazwa[poprzednia.powiat][0] - 65));
+		v.x = (fd_litera * (wojewodztwo[poprzednia.wojewodztwo].nazwa[poprzednia.powiat][0] - 'A'));
 		t.GetChild(1).GetComponent<MeshRenderer>().material.SetTextureOffset ("_MainTex", v);
 
 		v.x = fd_cyfra *poprzednia.cyfra[0];
@@ -216,7 +216,7 @@ public class _GeneratorTablicRejestracyjnych : MonoBehaviour {
 		// Two-letter counties show child 2 and pack eight glyphs. One-letter counties hide it and
 		// space the other seven wider.
 		if (wojewodztwo [poprzednia.wojewodztwo].nazwa [poprzednia.powiat].Length > 1) {
-			v.x = (fd_litera * (wojewodztwo [poprzednia.wojewodztwo].nazwa [poprzednia.powiat] [1] - 65));
+			v.x = (fd_litera * (wojewodztwo [poprzednia.wojewodztwo].nazwa [poprzednia.powiat] [1] - 'A'));
 			t.GetChild (2).GetComponent<MeshRenderer> ().material.SetTextureOffset ("_MainTex", v);
 
 			// offset_napisu lifts the glyphs off the plate along local y.

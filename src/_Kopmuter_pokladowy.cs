@@ -76,7 +76,7 @@ public class _Kopmuter_pokladowy : MonoBehaviour
             // starting x. The texture holds 32 glyph slots, each 1/32 = 0.03125 wide, with 'A'
             // (65) at offset 0. For example, 'C' gives 2 * 0.03125 = 0.0625 and '[' (91) gives 26
             // * 0.03125 = 0.8125.
-            float tekstura = 0.03125f * (s[s.Length-1-i] - 65 );
+            float tekstura = 0.03125f * (s[s.Length-1-i] - 'A' );
             // Reading .material gives each letter its own material instance, so offsets and
             // emission do not leak to the other letters.
             lit.GetComponent<Renderer>().material.SetTextureOffset("_MainTex", new Vector2(tekstura, 0f));
